@@ -1,0 +1,4 @@
+namespace Branevik.Util
+{
+	public delegate void DequeueCompletedEventHandler();
+}
