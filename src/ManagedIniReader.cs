@@ -160,8 +160,8 @@ namespace Branevik.Util
 
 					if (keyValue.Length == 2)
 					{
-						var key = keyValue[0];
-						var value = keyValue[1];
+						var key = keyValue[0].Trim();
+						var value = keyValue[1].Trim();
 						var table = sectionTable[lastSection];
 						table[key] = value;
 					}
