@@ -33,13 +33,15 @@ namespace Example
 			{
 				var state = reader.GetValue(section, "State") ?? string.Empty;
 				var zip = reader.GetValue(section, "Zip") ?? string.Empty;
+				var code = AddressUtility.ParseState(null, state);
+				var zip5 = AddressUtility.ParseZip(zip);
 				string line;
 
-				if (!AddressUtility.IsState(state))
+				if (code == null)
 				{
 					line = string.Format("{0}: invalid state '{1}'", section, state);
 				}
-				else if (!AddressUtility.IsZip(zip))
+				else if (zip5.Length == 0)
 				{
 					line = string.Format("{0}: invalid ZIP '{1}'", section, zip);
 				}
@@ -47,7 +49,7 @@ namespace Example
 				{
 					var plus4 = AddressUtility.ParsePlus4(zip);
 					var dashPlus4 = plus4.Length == 0 ? string.Empty : "-" + plus4;
-					Console.WriteLine("{0}: {1} {2}{3}", section, AddressUtility.ParseState(null, state), AddressUtility.ParseZip(zip), dashPlus4);
+					Console.WriteLine("{0}: {1} {2}{3}", section, code, zip5, dashPlus4);
 					continue;
 				}
 
