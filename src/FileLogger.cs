@@ -21,8 +21,8 @@ namespace Branevik.Util
             Mutex mutex = null;
             try
             {
-                var name = string.Format("{0}{1}{2}", "Logger", appName, file);
-                mutex = new Mutex(false, appName);
+                var name = string.Format("{0}{1}", "Logger", file.Replace('/', '_').Replace('\\', '_'));
+                mutex = new Mutex(false, name);
                 return mutex;
             }
             catch (Exception)

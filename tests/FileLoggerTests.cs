@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Threading.Tasks;
 using Xunit;
 
 namespace Branevik.Util.Tests
@@ -40,6 +41,24 @@ namespace Branevik.Util.Tests
 				Assert.Contains("Type:      System.InvalidOperationException" + Environment.NewLine + "Message:   boom", text);
 				Assert.Contains(nameof(AllCallsAppendToTheFileInOrder), text.Substring(last));
 				Assert.DoesNotContain("Disabled", text.Substring(last));
+			}
+			finally
+			{
+				File.Delete(file);
+			}
+		}
+
+		[Fact]
+		public void TwoApplicationsTakeTurnsOnOneFile()
+		{
+			var file = Path.GetTempFileName();
+			try
+			{
+				var first = new FileLogger("FirstApp", file);
+				var second = new FileLogger("SecondApp", file);
+				Parallel.For(0, 20000, i => (i % 2 == 0 ? first : second).LogString("entry"));
+
+				Assert.Equal(20000, File.ReadAllText(file).Split("entry").Length - 1);
 			}
 			finally
 			{
